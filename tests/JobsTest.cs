@@ -4,12 +4,12 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The engine's state is static: the tests share one class, so xunit runs them one at a time.
+// The engine's state is static: in one class, the tests run one at a time.
 public class JobsTest {
 	static GameManager game { get { return GameManager.current; } }
 
-	static void Load (int level, float timeScale = 1) {
-		Time.timeScale = timeScale;
+	static void Load (int level) {
+		Time.timeScale = 1;
 		Levels.Register();
 		Application.LoadLevel(level);
 		Engine.Frame(0);
@@ -45,7 +45,8 @@ public class JobsTest {
 
 	[Fact]
 	public void LeverStartsTheGame () {
-		Load(0, 0);
+		Load(0);
+		Time.timeScale = 0;
 		Engine.Frame(Engine.Step);
 		Assert.Equal(1, Time.timeScale);
 		var material = Get<Renderer>("Lavanca").materials[0];
@@ -70,7 +71,6 @@ public class JobsTest {
 	[Fact]
 	public void MonitorTypesPagesWhileTheButtonsRest () {
 		Load(0);
-		Engine.Frame(Engine.Step);
 		var button = Get<ButtonMenuPainel>("History");
 		var screen = Get<Monitor>("Monitor").matTela;
 		Mouse("History", "OnMouseEnter");

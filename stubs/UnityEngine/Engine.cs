@@ -69,8 +69,7 @@ namespace UnityEngine {
 		public T GetComponent<T> () where T : Component { return components.OfType<T>().FirstOrDefault(); }
 
 		public T[] GetComponentsInChildren<T> (bool includeInactive) where T : Component {
-			return components.OfType<T>().Concat(transform.children.SelectMany(t => t.gameObject.GetComponentsInChildren<T>(includeInactive)))
-				.Where(c => includeInactive || c.gameObject.activeInHierarchy).ToArray();
+			return components.OfType<T>().Concat(transform.children.SelectMany(t => t.gameObject.GetComponentsInChildren<T>(includeInactive))).ToArray();
 		}
 
 		internal void Send (string message, params object[] args) { foreach (var b in components.OfType<MonoBehaviour>().ToArray()) b.Call(message, args); }
@@ -172,6 +171,7 @@ namespace UnityEngine {
 		public static GameObject Prefab (GameObject g) { Drop(g); return g; }
 
 		public static void Mouse (GameObject g, string message) {
+			StartAll();
 			if (!g.activeInHierarchy) return;
 			if (g.GetComponent<BoxCollider>()?.enabled == true) g.Send(message);
 			if (message == "OnMouseDown") g.GetComponent<UI.Button>()?.onClick();
@@ -184,12 +184,7 @@ namespace UnityEngine {
 			Input.down = keys;
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
-			var live = Enabled<MonoBehaviour>();
-			foreach (var b in live.Where(b => !b.started)) {
-				b.started = true;
-				b.Call("Start");
-			}
-			foreach (var b in live) b.Call("Update");
+			foreach (var b in StartAll()) b.Call("Update");
 			foreach (var c in coroutines.ToArray()) {
 				if (c.frame < frame && c.wake <= Time.time) {
 					coroutines.Remove(c);
@@ -211,6 +206,16 @@ namespace UnityEngine {
 				Application.pending = -1;
 				Application.levels[Application.loadedLevel].build();
 			}
+		}
+
+		// Start comes before a behaviour's first mouse message or Update.
+		static MonoBehaviour[] StartAll () {
+			var live = Enabled<MonoBehaviour>();
+			foreach (var b in live.Where(b => !b.started)) {
+				b.started = true;
+				b.Call("Start");
+			}
+			return live;
 		}
 
 		internal static void Resume (Coroutine c) {

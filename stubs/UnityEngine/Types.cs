@@ -6,11 +6,7 @@ namespace UnityEngine {
 	public struct Vector3 {
 		public float x, y, z;
 
-		public Vector3 (float x, float y, float z = 0) {
-			this.x = x;
-			this.y = y;
-			this.z = z;
-		}
+		public Vector3 (float x, float y, float z = 0) { this.x = x; this.y = y; this.z = z; }
 
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public Vector3 normalized { get { return this * (1 / magnitude); } }
@@ -36,11 +32,7 @@ namespace UnityEngine {
 		public float r, g, b;
 		public static readonly Color black = new Color(0, 0, 0), white = new Color(1, 1, 1), green = new Color(0, 1, 0), cyan = new Color(0, 1, 1);
 
-		public Color (float r, float g, float b) {
-			this.r = r;
-			this.g = g;
-			this.b = b;
-		}
+		public Color (float r, float g, float b) { this.r = r; this.g = g; this.b = b; }
 
 		public override string ToString () { return $"RGB({r}, {g}, {b})"; }
 	}
@@ -54,7 +46,6 @@ namespace UnityEngine {
 		public static float Range (float min, float max) { return min + (float)draw.NextDouble() * (max - min); }
 	}
 
-	// There is no display to set.
 	public static class Screen {
 		public static void SetResolution (int width, int height, bool fullScreen) { }
 	}
