@@ -11,11 +11,10 @@ string line;
 while ((line = Console.ReadLine()) != null) {
 	var words = line.Split(' ', 2, StringSplitOptions.TrimEntries);
 	var arg = words.Length > 1 ? words[1] : "";
-	var target = Engine.Find(arg);
 	var mouse = words[0] switch { "hover" => "OnMouseEnter", "leave" => "OnMouseExit", "click" => "OnMouseDown", _ => null };
 	if (words[0] == "wait" && float.TryParse(arg, out var seconds)) Engine.Run(seconds);
 	else if (words[0] == "key" && Enum.TryParse<KeyCode>(arg, true, out var key) && (arg.Length == 1 || key == KeyCode.Space)) Engine.Frame(Engine.Step, key);
-	else if (mouse != null && target != null) Engine.Mouse(target, mouse);
+	else if (mouse != null && Engine.Find(arg) is GameObject target) Engine.Mouse(target, mouse);
 	else if (words[0] == "show") Show();
 	else Console.WriteLine(mouse != null ? "no object named " + arg : "unknown command: " + line);
 }
