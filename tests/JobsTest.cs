@@ -134,7 +134,7 @@ public class JobsTest {
 		Assert.Equal(5, comet.transform.position.x, 1);
 		Assert.NotEqual(new Vector3(), comet.transform.Find("cometa").eulerAngles);
 		Engine.Run(2.7f);
-		Assert.Equal("2", game.textScore.text);
+		Assert.Equal("1", game.textScore.text);
 		Engine.Run(2.1f);
 		Assert.DoesNotContain(comet, Engine.objects);
 	}
@@ -203,10 +203,10 @@ public class JobsTest {
 		Assert.Equal(3, game.keys.Distinct().Count());
 		Assert.Equal(game.keys, new[] { Player.current.up, Player.current.down, Player.current.dash });
 		Assert.Equal(((char)game.keys[0]).ToString().ToUpper(), game.key1.text);
-		Assert.Equal(1.375f, EnenyGenerator.current.maxTime);
+		Assert.Equal(7, game.enemysVelocity);
+		Assert.Equal(1.125f, EnenyGenerator.current.maxTime);
 		before = game.keys.ToArray();
 		game.score = 50;
-		game.enemysVelocity = 6;
 		game.SwitchKey();
 		Assert.Equal(2, Changed(before));
 		Assert.Equal(3, game.keys.Distinct().Count());

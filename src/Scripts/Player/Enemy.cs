@@ -35,7 +35,6 @@ public class Enemy : MonoBehaviour {
 		}
 	}
 	IEnumerator DestroyMe () {
-		GameManager.current.Pontuate();
 		yield return new WaitForSeconds(2);
 		Destroy(gameObject);
 	}

@@ -92,7 +92,7 @@ public class GameManager : MonoBehaviour {
 		Player.current.dash = keys[2];
 		
 		StartCoroutine(ShowKeys());
-		enemysVelocity = ((enemysVelocity * 1.4) > dificultM.vel2) ? dificultM.vel2 : enemysVelocity;
+		enemysVelocity = ((enemysVelocity * 1.4) > dificultM.vel2) ? dificultM.vel2 : enemysVelocity * 1.4f;
 		EnenyGenerator.current.maxTime = (enemysVelocity == dificultM.vel2) ? 1 : 2 - (enemysVelocity/dificultM.vel2);
 	}
 
