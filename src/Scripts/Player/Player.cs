@@ -9,7 +9,7 @@ public class Player : MonoBehaviour {
 	public KeyCode down;
 	public KeyCode dash;
 
-	 int platarform;
+	 int plataform;
 
 	public Animator motionAnimator;
 
@@ -31,7 +31,7 @@ public class Player : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		current = this;
-		platarform = 0;
+		plataform = 0;
 		motionAnimator = transform.Find ("sprite").GetComponent<Animator> ();
 		StartCoroutine (DashTimming());
 	}
@@ -39,14 +39,14 @@ public class Player : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(GameManager.current.game && !GameManager.current.gamePaused) {
-		if (Input.GetKeyDown (up) && platarform < 1) {
-			platarform ++;
+		if (Input.GetKeyDown (up) && plataform < 1) {
+			plataform ++;
 			motionAnimator.SetTrigger ("upping");
-			GetComponent<PlayerPositionControler> ().plataform = platarform;
-			} else if (Input.GetKeyDown (down) && platarform > -1) {
-			platarform --;
+			GetComponent<PlayerPositionControler> ().plataform = plataform;
+			} else if (Input.GetKeyDown (down) && plataform > -1) {
+			plataform --;
 			motionAnimator.SetTrigger ("downing");
-			GetComponent<PlayerPositionControler> ().plataform = platarform;
+			GetComponent<PlayerPositionControler> ().plataform = plataform;
 		} else if(Input.GetKeyDown(dash) && canDash) {
 			GameObject laser = Instantiate (laserPrefab) as GameObject;
 			laser.transform.position = cannon.transform.position;
@@ -59,8 +59,7 @@ public class Player : MonoBehaviour {
 
 	}
 	public bool IsDashing () {
-		bool isDashing = motionAnimator.GetCurrentAnimatorStateInfo(0).IsName("playerMotionDash");
-		return isDashing;
+		return motionAnimator.GetCurrentAnimatorStateInfo(0).IsName("playerMotionDash");
 	}
 
 	IEnumerator DashTimming () {
