@@ -76,15 +76,15 @@ public class GameManager : MonoBehaviour {
 		}
 
 
-		int tst = 0;
-		bool[] counter = {false,false,false};
-		while (tst < countKeysSwitching) {
+		int switched = 0;
+		bool[] changed = {false,false,false};
+		while (switched < countKeysSwitching) {
 			int rnd = Random.Range(0, 3);
 			KeyCode code = (KeyCode)Random.Range(97,123);
-			if (!counter[rnd] && keys[0] != code && keys[1] != code && keys[2] != code) {
+			if (!changed[rnd] && keys[0] != code && keys[1] != code && keys[2] != code) {
 				keys[rnd] = code;
-				counter[rnd] = true;
-				tst++;
+				changed[rnd] = true;
+				switched++;
 			}
 		}	
 		Player.current.up = keys[0];
