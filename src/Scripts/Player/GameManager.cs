@@ -80,7 +80,7 @@ public class GameManager : MonoBehaviour {
 		bool[] changed = {false,false,false};
 		while (switched < countKeysSwitching) {
 			int rnd = Random.Range(0, 3);
-			KeyCode code = (KeyCode)Random.Range(97,123);
+			KeyCode code = (KeyCode)Random.Range((int)KeyCode.A, (int)KeyCode.Z + 1);
 			if (!changed[rnd] && keys[0] != code && keys[1] != code && keys[2] != code) {
 				keys[rnd] = code;
 				changed[rnd] = true;
